@@ -1,0 +1,7 @@
+namespace FT.iNetNet
+{
+    public class OdinsysAppUser
+    {
+        public string OCProfileDBConString { get; set; }
+    }
+}
