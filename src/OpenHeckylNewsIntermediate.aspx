@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="OpenBackOfficeIntermediate.aspx.cs" Inherits="OpenBackOfficeIntermediate" %>
