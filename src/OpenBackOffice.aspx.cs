@@ -124,6 +124,7 @@ public partial class OpenBackOffice : FT.BasePageUI
             hidDietSessionKey.Value = "";
             OdinsysAppUser objuser = CommonMethods.SetUserInfo(userId);
             hidOdinDB.Value = objuser.OCProfileDBConString.Trim();
+            hidOdinDB.Visible = false;
             strBackOfficeKey = CommonMethods.GetOCBackOfficeSessionId(userId, groupId, key);
             
             ErrorLog.WriteLog("OpenBackOffice", "strKey-StpOutPut", string.IsNullOrEmpty(strBackOfficeKey) ? strBackOfficeKey : "****");
@@ -226,7 +227,7 @@ public partial class OpenBackOffice : FT.BasePageUI
                             if (SSOLinkFromWebConfig == "2" || SSOLinkFromWebConfig == "3" || SSOLinkFromWebConfig == "6")
                             {
                                 OpURLStr = "?" + payoutReportKeyVal + "=" + encodeUserId + "&" + sessionIdKeyVal + "=" + encodeSessionId + "&" + "BackOfficeUrl=" + BackOfficeUrl + "&" + arrKeyValue[0] + "=" + encodeParam1 + "&" + arrKeyValue1[0] + "=" + encodeParam2 + "&Link=" + Convert.ToInt32(Link);
-                                LogWriter.WriteLog("OpenBackOffice.aspx", "OpenBackofficeUrl ", "EncodedURL: " + OpURLStr + " Enc Mode: " + SSOLinkFromWebConfig);
+                                LogWriter.WriteLog("OpenBackOffice.aspx", "OpenBackofficeUrl ", "BackOfficeUrl: " + BackOfficeUrl + " Enc Mode: " + SSOLinkFromWebConfig);
                                 ClientScript.RegisterStartupScript(RedirectType, "OpenBackOffice", "<script>javascript:window.open('" + HttpUtility.JavaScriptStringEncode(IntermdtPageURL + OpURLStr) + "', '', 'maximize=no, toolbar=no, menubar=no, left=0, top=0, status=no, width=1200px, height=700px, scrollbars=yes,resizable=yes');window.open('', '_self');window.close();</script>");
                             }
                             else
@@ -252,7 +253,7 @@ public partial class OpenBackOffice : FT.BasePageUI
                                 {
                                     OpURLStr = "?" + payoutReportKeyVal + "=" + encodeUserId + "&" + sessionIdKeyVal + "=" + encodeSessionId + "&" + "BackOfficeUrl=" + BackOfficeUrl + "&" + arrKeyValue[0] + "=" + encodeParam1 + "&" + arrKeyValue1[0] + "=" + encodeParam2 + "&Link=" + Convert.ToInt32(Link);
                                 }
-                                LogWriter.WriteLog("OpenBackOffice.aspx", "OpenBackofficeUrl ", "EncodedURL: " + OpURLStr + " Enc Mode: " + SSOLinkFromWebConfig);
+                                LogWriter.WriteLog("OpenBackOffice.aspx", "OpenBackofficeUrl ", "BackOfficeUrl: " + BackOfficeUrl + " Enc Mode: " + SSOLinkFromWebConfig);
                                 ClientScript.RegisterStartupScript(RedirectType, "OpenBackOffice", "<script>javascript:window.open('" + HttpUtility.JavaScriptStringEncode(IntermdtPageURL + OpURLStr) + "', '', 'maximize=no, toolbar=no, menubar=no, left=0, top=0, status=no, width=1200px, height=700px, scrollbars=yes,resizable=yes');window.open('', '_self');window.close();</script>");
                             }
                             else
@@ -260,6 +261,10 @@ public partial class OpenBackOffice : FT.BasePageUI
                                 ClientScript.RegisterStartupScript(RedirectType, "OpenBackOffice", "<script>javascript:window.open('" + HttpUtility.JavaScriptStringEncode(IntermdtPageURL + OpURLStr) + "', '', 'maximize=no, toolbar=no, menubar=no, left=0, top=0, status=no, width=1200px, height=700px, scrollbars=yes,resizable=yes');window.open('', '_self');window.close();</script>");
                             }
                         }
+                    }
+                    else
+                    {
+                        Response.Write("Error: Key does not match");
                     }
                 }
                 else
@@ -295,13 +300,12 @@ public partial class OpenBackOffice : FT.BasePageUI
                     dAliasId = Uri.EscapeDataString(GenericMethods.AESEncodeDecode(aliasId, 'E', encKey));
                 }
 
+                ErrorLog.WriteLog("BackofficeforNetNet.aspx", "Page_Load", "DynamicURL params: " + BackOfficeUrl);
+
                 BackOfficeUrl = BackOfficeUrl.Replace("{userId}", dUserId);
                 BackOfficeUrl = BackOfficeUrl.Replace("{sessionId}", dSessionId);
                 BackOfficeUrl = BackOfficeUrl.Replace("{product}", product);
                 BackOfficeUrl = BackOfficeUrl.Replace("{aliasId}", dAliasId);
-
-
-                ErrorLog.WriteLog("BackofficeforNetNet.aspx", "Page_Load", "DynamicURL params: " + BackOfficeUrl);
 
                 ClientScript.RegisterStartupScript(RedirectType, "OpenBackOffice", "<script>javascript:window.open('" + HttpUtility.JavaScriptStringEncode(BackOfficeUrl) + "', '', 'maximize=no, toolbar=no, menubar=no, left=0, top=0, status=no, width=1200px, height=700px, scrollbars=yes,resizable=yes');window.open('', '_self');window.close();</script>");
             }
@@ -328,11 +332,11 @@ public partial class OpenBackOffice : FT.BasePageUI
                     qsSessionId = Uri.EscapeDataString(GenericMethods.AESEncodeDecode(strBackOfficeKey, 'E', encKey));
                 }
 
+                LogWriter.WriteLog("OpenBackOffice.aspx", "Page_Load ", "QS params: " + BackOfficeUrl);
+
                 BackOfficeUrl = BackOfficeUrl.Replace("{userId}", qsUserId);
                 BackOfficeUrl = BackOfficeUrl.Replace("{sessionId}", qsSessionId);
                 BackOfficeUrl = BackOfficeUrl.Replace("{product}", product);
-
-                LogWriter.WriteLog("OpenBackOffice.aspx", "Page_Load ", "QS params: " + BackOfficeUrl);
 
                 ClientScript.RegisterStartupScript(RedirectType, "OpenBackOffice", "<script>javascript:window.open('" + HttpUtility.JavaScriptStringEncode(BackOfficeUrl) + "', '', 'maximize=no, toolbar=no, menubar=no, left=0, top=0, status=no, width=1200px, height=700px, scrollbars=yes,resizable=yes');window.open('', '_self');window.close();</script>");
 
