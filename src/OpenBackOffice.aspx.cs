@@ -55,7 +55,7 @@ public partial class OpenBackOffice : FT.BasePageUI
             string userId = ""; string groupId = ""; string key = ""; string encodeUserId = ""; string encodeSessionId = ""; string BackOfficeUrl = "";
             string encodeParam1 = ""; string encodeParam2 = ""; string strBackOfficeKey = ""; 
             string Link = "1"; 
-            string SSOLinkFromWebConfig = ""; string OpURLStr = "";
+            string encodeMode = ""; string OpURLStr = "";
             string[] arrKeyValue = null; string[] arrKeyValue1 = null; string payoutReportKeyVal = null; string sessionIdKeyVal = null; string payoutReport = null; string[] arrKeyValueForPayoutReport = null;
             string urlParametersInType = "QueryString"; string encKey = "";
             DataSet ds = new DataSet();           
@@ -86,12 +86,12 @@ public partial class OpenBackOffice : FT.BasePageUI
                     sessionIdKeyVal = ds.Tables[0].Rows[0]["SessionId"].ToString();
                     arrKeyValue = ds.Tables[0].Rows[0]["Param1"].ToString().Split('=');
                     arrKeyValue1 = ds.Tables[0].Rows[0]["Param2"].ToString().Split('=');
-                    SSOLinkFromWebConfig = ds.Tables[0].Rows[0]["Encode"].ToString();
+                    encodeMode = ds.Tables[0].Rows[0]["Encode"].ToString();
                     string Method = ds.Tables[0].Rows[0]["Method"].ToString();
                     BackOfficeUrl = HttpUtility.UrlDecode(Convert.ToString(ds.Tables[0].Rows[0]["SSOLink"]));
                     urlParametersInType = Convert.ToString(ds.Tables[0].Rows[0]["URLParametersIn"]);
 
-                    if (ds.Tables[0].Columns.Contains("EncryptionKey") && SSOLinkFromWebConfig == "6")
+                    if (ds.Tables[0].Columns.Contains("EncryptionKey") && encodeMode == "6")
                     {
                         encKey = Convert.ToString(ds.Tables[0].Rows[0]["EncryptionKey"]);
                         if (string.IsNullOrWhiteSpace(encKey))
@@ -134,27 +134,27 @@ public partial class OpenBackOffice : FT.BasePageUI
             {
                 if (Link != "4" && Link != "3")
                 {
-                    if (SSOLinkFromWebConfig == "2")
+                    if (encodeMode == "2")
                     {
                         encodeUserId = FT.TradingBL.CommonMethods.EncodeToBase64(userId);
                         encodeSessionId = FT.TradingBL.CommonMethods.EncodeToBase64(strBackOfficeKey);
                         encodeParam1 = FT.TradingBL.CommonMethods.EncodeToBase64(arrKeyValue[1]);
                         encodeParam2 = FT.TradingBL.CommonMethods.EncodeToBase64(arrKeyValue1[1]);
                     }
-                    else if (SSOLinkFromWebConfig == "3")
+                    else if (encodeMode == "3")
                     {
                         encodeUserId = FT.GenericBL.GenericMethods.EncryptQueryString(userId);
                         encodeSessionId = FT.GenericBL.GenericMethods.EncryptQueryString(strBackOfficeKey);
                         encodeParam1 = FT.GenericBL.GenericMethods.EncryptQueryString(arrKeyValue[1]);
                         encodeParam2 = FT.GenericBL.GenericMethods.EncryptQueryString(arrKeyValue1[1]);
                     }
-                    else if (SSOLinkFromWebConfig == "5")
+                    else if (encodeMode == "5")
                     {
                         OpURLStr = "?" + payoutReportKeyVal + "=" + FT.GenericBL.GenericMethods.EncodeToNextChar(userId) + "&" + sessionIdKeyVal + "=" + strBackOfficeKey + "&" + "BackOfficeUrl=" + BackOfficeUrl + "&" + arrKeyValue[0] + "=" + arrKeyValue[1] + "&" + arrKeyValue1[0] + "=" + arrKeyValue1[1] + "&Link=" + Convert.ToInt32(Link);
 
                     }
                     //START: Added for AES Encryption
-                    else if (SSOLinkFromWebConfig == "6")
+                    else if (encodeMode == "6")
                     {
                         encodeUserId = Uri.EscapeDataString(GenericMethods.AESEncodeDecode(userId, 'E', encKey));
                         encodeSessionId = Uri.EscapeDataString(GenericMethods.AESEncodeDecode(strBackOfficeKey, 'E', encKey));
@@ -175,7 +175,7 @@ public partial class OpenBackOffice : FT.BasePageUI
                 }
                 else if (Link == "3")
                 {
-                    if (SSOLinkFromWebConfig == "2")
+                    if (encodeMode == "2")
                     {
                         encodeUserId = FT.TradingBL.CommonMethods.EncodeToBase64(userId);
                         encodeSessionId = FT.TradingBL.CommonMethods.EncodeToBase64(strBackOfficeKey);
@@ -186,7 +186,7 @@ public partial class OpenBackOffice : FT.BasePageUI
                             payoutReport = FT.TradingBL.CommonMethods.EncodeToBase64(arrKeyValueForPayoutReport[1]);
                         }
                     }
-                    else if (SSOLinkFromWebConfig == "3")
+                    else if (encodeMode == "3")
                     {
                         encodeUserId = FT.GenericBL.GenericMethods.EncryptQueryString(userId);
                         encodeSessionId = FT.GenericBL.GenericMethods.EncryptQueryString(strBackOfficeKey);
@@ -195,13 +195,13 @@ public partial class OpenBackOffice : FT.BasePageUI
                         encodeParam1 = FT.GenericBL.GenericMethods.EncryptQueryString(arrKeyValue[1]);
                         encodeParam2 = FT.GenericBL.GenericMethods.EncryptQueryString(arrKeyValue1[1]);
                     }
-                    else if (SSOLinkFromWebConfig == "5")
+                    else if (encodeMode == "5")
                     {
                         OpURLStr = "?" + payoutReportKeyVal + "=" + FT.GenericBL.GenericMethods.EncodeToNextChar(userId) + "&" + sessionIdKeyVal + "=" + strBackOfficeKey + "&" + "BackOfficeUrl=" + BackOfficeUrl + "&" + ConfigManager.PAYOUT_REPORT + "&" + arrKeyValue[0] + "=" + arrKeyValue[1] + "&" + arrKeyValue1[0] + "=" + arrKeyValue1[1] + "&Link=3";
 
                     }
                     //START: Added for AES Encryption
-                    else if (SSOLinkFromWebConfig == "6")
+                    else if (encodeMode == "6")
                     {
                         encodeUserId = Uri.EscapeDataString(GenericMethods.AESEncodeDecode(userId, 'E', encKey));
                         encodeSessionId = Uri.EscapeDataString(GenericMethods.AESEncodeDecode(strBackOfficeKey, 'E', encKey));
@@ -224,10 +224,10 @@ public partial class OpenBackOffice : FT.BasePageUI
                         string IntermdtPageURL = "OpenBackOfficeIntermediate.aspx";
                         if (Link != "4" && Link != "3")
                         {
-                            if (SSOLinkFromWebConfig == "2" || SSOLinkFromWebConfig == "3" || SSOLinkFromWebConfig == "6")
+                            if (encodeMode == "2" || encodeMode == "3" || encodeMode == "6")
                             {
                                 OpURLStr = "?" + payoutReportKeyVal + "=" + encodeUserId + "&" + sessionIdKeyVal + "=" + encodeSessionId + "&" + "BackOfficeUrl=" + BackOfficeUrl + "&" + arrKeyValue[0] + "=" + encodeParam1 + "&" + arrKeyValue1[0] + "=" + encodeParam2 + "&Link=" + Convert.ToInt32(Link);
-                                LogWriter.WriteLog("OpenBackOffice.aspx", "OpenBackofficeUrl ", "BackOfficeUrl: " + BackOfficeUrl + " Enc Mode: " + SSOLinkFromWebConfig);
+                                LogWriter.WriteLog("OpenBackOffice.aspx", "OpenBackofficeUrl ", "BackOfficeUrl: " + BackOfficeUrl + " Enc Mode: " + encodeMode);
                                 ClientScript.RegisterStartupScript(RedirectType, "OpenBackOffice", "<script>javascript:window.open('" + HttpUtility.JavaScriptStringEncode(IntermdtPageURL + OpURLStr) + "', '', 'maximize=no, toolbar=no, menubar=no, left=0, top=0, status=no, width=1200px, height=700px, scrollbars=yes,resizable=yes');window.open('', '_self');window.close();</script>");
                             }
                             else
@@ -243,7 +243,7 @@ public partial class OpenBackOffice : FT.BasePageUI
                         }
                         else if (Link == "3")
                         {
-                            if (SSOLinkFromWebConfig == "2" || SSOLinkFromWebConfig == "3" || SSOLinkFromWebConfig == "6")
+                            if (encodeMode == "2" || encodeMode == "3" || encodeMode == "6")
                             {
                                 if (ConfigManager.PAYOUT_REPORT.Trim() != "")
                                 {
@@ -253,7 +253,7 @@ public partial class OpenBackOffice : FT.BasePageUI
                                 {
                                     OpURLStr = "?" + payoutReportKeyVal + "=" + encodeUserId + "&" + sessionIdKeyVal + "=" + encodeSessionId + "&" + "BackOfficeUrl=" + BackOfficeUrl + "&" + arrKeyValue[0] + "=" + encodeParam1 + "&" + arrKeyValue1[0] + "=" + encodeParam2 + "&Link=" + Convert.ToInt32(Link);
                                 }
-                                LogWriter.WriteLog("OpenBackOffice.aspx", "OpenBackofficeUrl ", "BackOfficeUrl: " + BackOfficeUrl + " Enc Mode: " + SSOLinkFromWebConfig);
+                                LogWriter.WriteLog("OpenBackOffice.aspx", "OpenBackofficeUrl ", "BackOfficeUrl: " + BackOfficeUrl + " Enc Mode: " + encodeMode);
                                 ClientScript.RegisterStartupScript(RedirectType, "OpenBackOffice", "<script>javascript:window.open('" + HttpUtility.JavaScriptStringEncode(IntermdtPageURL + OpURLStr) + "', '', 'maximize=no, toolbar=no, menubar=no, left=0, top=0, status=no, width=1200px, height=700px, scrollbars=yes,resizable=yes');window.open('', '_self');window.close();</script>");
                             }
                             else
@@ -277,23 +277,23 @@ public partial class OpenBackOffice : FT.BasePageUI
                 // DynamicURL
                 var dUserId = userId; var dSessionId = strBackOfficeKey; var product = "Diet"; var dAliasId = aliasId;
 
-                if (SSOLinkFromWebConfig == "2")
+                if (encodeMode == "2")
                 {
                     dUserId = FT.TradingBL.CommonMethods.EncodeToBase64(userId);
                     dSessionId = FT.TradingBL.CommonMethods.EncodeToBase64(strBackOfficeKey);
                     dAliasId = FT.TradingBL.CommonMethods.EncodeToBase64(aliasId);
                 }
-                else if (SSOLinkFromWebConfig == "3")
+                else if (encodeMode == "3")
                 {
                     dUserId = FT.GenericBL.GenericMethods.EncryptQueryString(userId);
                     dSessionId = FT.GenericBL.GenericMethods.EncryptQueryString(strBackOfficeKey);
                     dAliasId = FT.GenericBL.GenericMethods.EncryptQueryString(aliasId);
                 }
-                else if (SSOLinkFromWebConfig == "5")
+                else if (encodeMode == "5")
                 {
                     dUserId = GenericMethods.EncodeToNextChar(userId);
                 }
-                else if (SSOLinkFromWebConfig == "6")
+                else if (encodeMode == "6")
                 {
                     dUserId = Uri.EscapeDataString(GenericMethods.AESEncodeDecode(userId, 'E', encKey));
                     dSessionId = Uri.EscapeDataString(GenericMethods.AESEncodeDecode(strBackOfficeKey, 'E', encKey));
@@ -312,21 +312,21 @@ public partial class OpenBackOffice : FT.BasePageUI
             else
             {
                 var qsUserId = userId; var qsSessionId = strBackOfficeKey; var product = "Diet";
-                if (SSOLinkFromWebConfig == "2")
+                if (encodeMode == "2")
                 {
                     qsUserId = FT.TradingBL.CommonMethods.EncodeToBase64(userId);
                     qsSessionId = FT.TradingBL.CommonMethods.EncodeToBase64(strBackOfficeKey);
                 }
-                else if (SSOLinkFromWebConfig == "3")
+                else if (encodeMode == "3")
                 {
                     qsUserId = FT.GenericBL.GenericMethods.EncryptQueryString(userId);
                     qsSessionId = FT.GenericBL.GenericMethods.EncryptQueryString(strBackOfficeKey);
                 }
-                else if (SSOLinkFromWebConfig == "5")
+                else if (encodeMode == "5")
                 {
                     qsUserId = GenericMethods.EncodeToNextChar(userId);
                 }
-                else if (SSOLinkFromWebConfig == "6")
+                else if (encodeMode == "6")
                 {
                     qsUserId = Uri.EscapeDataString(GenericMethods.AESEncodeDecode(userId, 'E', encKey));
                     qsSessionId = Uri.EscapeDataString(GenericMethods.AESEncodeDecode(strBackOfficeKey, 'E', encKey));
